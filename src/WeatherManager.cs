@@ -62,10 +62,10 @@ public class WeatherManager : MonoBehaviour
 	// Set Weather Defaults
 	void Start()
 	{
+		highDetail = SystemInfo.processorCount >= 2;
 		InstantiateFX();
 		SetWeather( m_StartingWeather );
 		ChangeShaderComplexity( e_ShaderComplexity.Simple );
-		highDetail = SystemInfo.processorCount >= 2;
 	}
 	
 	void Update()

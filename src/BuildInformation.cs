@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BuildInformation : MonoBehaviour
+{
+	public string m_StoreKey;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuAchievement : MonoBehaviour
+{
+	public bool IsDisplayed()
+	{
+		return gameObject.active;
+	}
+}

@@ -1,0 +1,4 @@
+public enum ePopUpTypes
+{
+	ePUT_ExitGame
+}

@@ -1,0 +1,5 @@
+public enum eState
+{
+	e_Normal,
+	e_LastChance
+}

@@ -1,0 +1,5 @@
+public enum e_PlayerMovementState
+{
+	ePMS_Free,
+	ePMS_Attached
+}

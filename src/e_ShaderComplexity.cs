@@ -1,0 +1,5 @@
+public enum e_ShaderComplexity
+{
+	Simple,
+	Complex
+}
