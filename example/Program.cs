@@ -33,11 +33,6 @@ class Program
 		return weatherMaterial;
 	}
 
-	static void Play(float seconds, params KeyCode[] keys)
-	{
-		Engine.PlayFrame(seconds, keys);
-	}
-
 	static void Main()
 	{
 		Application.platform = RuntimePlatform.Android;
@@ -119,7 +114,7 @@ class Program
 		string shown = "";
 		while (levelRoot.GetGameState() != e_GameState.eGS_MainMenu)
 		{
-			Play(0.25f);
+			Engine.PlayFrame(0.25f);
 			GameObject splash = Array.Find(splashes, s => s.active);
 			string now = (splash == null ? "no splash" : splash.name + " at scale " + splash.transform.localScale.x) + (loadingText.gameObject.active ? ", text \"" + loadingText.Text + "\"" : "");
 			if (now != shown)
@@ -133,30 +128,30 @@ class Program
 		Console.WriteLine("J1: back key in the menus");
 		store.DisplayMenu(true, false);
 		storePanels.BringIn(1);
-		Play(0.1f, KeyCode.Escape);
+		Engine.PlayFrame(0.1f, KeyCode.Escape);
 		Console.WriteLine("  bank open, back: store panel " + storePanels.CurrentPanel.index + ", store shown " + store.GetIsDisplayed());
-		Play(0.1f, KeyCode.Escape);
+		Engine.PlayFrame(0.1f, KeyCode.Escape);
 		Console.WriteLine("  back again: store shown " + store.GetIsDisplayed());
 		mainMenu.m_FBConnect.gameObject.active = true;
 		mainMenu.m_FBFriendsList.gameObject.active = true;
-		Play(0.1f, KeyCode.Escape);
+		Engine.PlayFrame(0.1f, KeyCode.Escape);
 		Console.WriteLine("  friends over connect, back: friends " + mainMenu.m_FBFriendsList.gameObject.active + ", connect " + mainMenu.m_FBConnect.gameObject.active);
-		Play(0.1f, KeyCode.Escape);
+		Engine.PlayFrame(0.1f, KeyCode.Escape);
 		Console.WriteLine("  back again: connect " + mainMenu.m_FBConnect.gameObject.active);
-		Play(0.1f, KeyCode.Escape);
+		Engine.PlayFrame(0.1f, KeyCode.Escape);
 		Console.WriteLine("  bare main menu, back: popup active " + popUp.m_Active + " (" + popUp.m_PopUpType + ")");
-		Play(0.1f, KeyCode.Escape);
+		Engine.PlayFrame(0.1f, KeyCode.Escape);
 		Console.WriteLine("  back again: popup active " + popUp.m_Active);
 
 		Console.WriteLine("J3, J2: pause and resume");
 		levelRoot.ChangeState(e_GameState.eGS_Gameplay);
-		Play(0.1f);
-		Play(0.1f, KeyCode.Menu);
-		Play(0.1f);
+		Engine.PlayFrame(0.1f);
+		Engine.PlayFrame(0.1f, KeyCode.Menu);
+		Engine.PlayFrame(0.1f);
 		Console.WriteLine("  menu key in gameplay: " + levelRoot.GetGameState() + ", time scale " + Time.timeScale);
-		Play(0.1f, KeyCode.Escape);
-		Play(0.1f);
-		Play(0.1f);
+		Engine.PlayFrame(0.1f, KeyCode.Escape);
+		Engine.PlayFrame(0.1f);
+		Engine.PlayFrame(0.1f);
 		Console.WriteLine("  back in pause: " + levelRoot.GetGameState() + ", time scale " + Time.timeScale);
 
 		Console.WriteLine("J5 to J7: weather");
@@ -165,12 +160,12 @@ class Program
 		weather.ChangeWeather_TransitionMaterials(e_WeatherTypes.eWT_Rainy, 2.0f);
 		for (int i = 0; i < 10; ++i)
 		{
-			Play(0.1f);
+			Engine.PlayFrame(0.1f);
 		}
 		Console.WriteLine("  to " + weather.GetCurrentWeather() + " after 1 of 2 s: blend " + sky.m_Material.GetColor("_BlendFactor").a + " towards " + sky.m_Material.GetTexture("_Tex2").name + ", " + sky.m_Material.shader.name + ", tint " + tint.m_Material.color + ", old particles alpha " + weatherFx[0].renderer.material.color.a);
 		for (int i = 0; i < 11; ++i)
 		{
-			Play(0.1f);
+			Engine.PlayFrame(0.1f);
 		}
 		Console.WriteLine("  finished: sky " + sky.m_Material.GetTexture("_Tex1").name + ", " + sky.m_Material.shader.name + ", old particles alpha " + weatherFx[0].renderer.material.color.a + ", emitting " + Array.FindIndex(weatherFx, e => e.emit));
 		weather.ChangeWeather_InstantMaterials(e_WeatherTypes.eWT_Snowy);
@@ -183,7 +178,7 @@ class Program
 		Console.WriteLine("  fury explosion: " + pool.m_Fx_PlayerFuryExplosion.particleCount + " particles, the first moving " + spark.velocity + ", parent " + pool.m_Fx_PlayerFuryExplosion.transform.parent.gameObject.name);
 		for (int i = 0; i < 10; ++i)
 		{
-			Play(0.1f);
+			Engine.PlayFrame(0.1f);
 			fury.UpdateFxFuryTrail();
 		}
 		Console.WriteLine("  fury trail over 1 s: " + pool.m_Fx_PlayerFuryTrail.particleCount + " particles, the first moving " + pool.m_Fx_PlayerFuryTrail.particles[0].velocity);
