@@ -93,7 +93,7 @@ public class PlayerFuryFx : MonoBehaviour {
 				
 				float size = m_Trail_ParticleSize + Random.value * m_Trail_ParticleRandSize;
 				
-				m_FX_FuryTrail.Emit(position, speed, size, 1, Color.white, Random.value * 360, Random.value * m_Trail_ParticleAngularVelocity);
+				m_FX_FuryTrail.Emit(position, speed, size, m_Trail_ParticleEnergy + Random.value * m_Trail_ParticleRandEnergy, Color.white, Random.value * 360, Random.value * m_Trail_ParticleAngularVelocity);
 							
 			}
 		}
