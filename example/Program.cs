@@ -110,7 +110,7 @@ class Program
 		YellowBird_FX bird = Make<YellowBird_FX>("YellowBird");
 		bird.transform.position = new Vector3(5, 3, 0);
 
-		Console.WriteLine("J4: splash and background loading");
+		Console.WriteLine("Splash and background loading");
 		string shown = "";
 		while (levelRoot.GetGameState() != e_GameState.eGS_MainMenu)
 		{
@@ -125,7 +125,7 @@ class Program
 		}
 		Console.WriteLine("  t=" + Time.time + " s: main menu; store shown " + store.GetIsDisplayed() + ", loader active " + loader.gameObject.active + ", frame rate " + Application.targetFrameRate);
 
-		Console.WriteLine("J1: back key in the menus");
+		Console.WriteLine("Back key in the menus");
 		store.DisplayMenu(true, false);
 		storePanels.BringIn(1);
 		Engine.PlayFrame(0.1f, KeyCode.Escape);
@@ -143,7 +143,7 @@ class Program
 		Engine.PlayFrame(0.1f, KeyCode.Escape);
 		Console.WriteLine("  back again: popup active " + popUp.m_Active);
 
-		Console.WriteLine("J3, J2: pause and resume");
+		Console.WriteLine("Pause and resume");
 		levelRoot.ChangeState(e_GameState.eGS_Gameplay);
 		Engine.PlayFrame(0.1f);
 		Engine.PlayFrame(0.1f, KeyCode.Menu);
@@ -154,7 +154,7 @@ class Program
 		Engine.PlayFrame(0.1f);
 		Console.WriteLine("  back in pause: " + levelRoot.GetGameState() + ", time scale " + Time.timeScale);
 
-		Console.WriteLine("J5 to J7: weather");
+		Console.WriteLine("Weather");
 		ParticleEmitter[] weatherFx = weather.GetComponentsInChildren<ParticleEmitter>();
 		Console.WriteLine("  start: sky " + sky.m_Material.GetTexture("_Tex1").name + ", " + sky.m_Material.shader.name + ", tint " + tint.m_Material.color + ", emitting " + Array.FindIndex(weatherFx, e => e.emit));
 		weather.ChangeWeather_TransitionMaterials(e_WeatherTypes.eWT_Rainy, 2.0f);
@@ -171,7 +171,7 @@ class Program
 		weather.ChangeWeather_InstantMaterials(e_WeatherTypes.eWT_Snowy);
 		Console.WriteLine("  instant: sign " + sign.m_Material.mainTexture.name);
 
-		Console.WriteLine("J8 to J11: effects");
+		Console.WriteLine("Effects");
 		player.m_Speed = new Vector2(10, 0);
 		fury.EmitFxFuryExplosion();
 		Particle spark = pool.m_Fx_PlayerFuryExplosion.particles[0];
