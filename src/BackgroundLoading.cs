@@ -34,7 +34,7 @@ public class BackgroundLoading : MonoBehaviour
         {
             string level = m_Levels[m_LevelIndex];
             float startLoadTime = Time.time;
-            AsyncOperation async = Application.LoadLevelAdditiveAsync(m_Levels[m_LevelIndex]);
+            AsyncOperation async = Application.LoadLevelAdditiveAsync(level);
             // Yielding on the async operation waits for each scene to finish before the next one
             // starts, so scene loads never overlap.
             yield return async;
@@ -65,8 +65,7 @@ public class BackgroundLoading : MonoBehaviour
 
         //---------------------------------------------------------------------//
         // Init loading string information
-        Localisation l = Localisation.GetInstance();
-        m_LoadingString = l.GetStringFromName("Loading");
+        m_LoadingString = Localisation.GetInstance().GetStringFromName("Loading");
 
         m_LoadingSprite.Text = m_LoadingString;
 
@@ -115,14 +114,12 @@ public class BackgroundLoading : MonoBehaviour
             {
                 StopAllCoroutines();
 
-                ButtonPointers b = ButtonPointers.GetInstance();
-                b.GetMenuStore().DisplayMenu(false, false);
+                ButtonPointers.GetInstance().GetMenuStore().DisplayMenu(false, false);
                 
                 Resources.UnloadAsset( m_SplashImage02.renderer.material.mainTexture );
                 GameObject.Destroy( m_SplashImage02 );
                 
-                LevelRoot l = LevelRoot.GetInstance();
-                l.ChangeState(e_GameState.eGS_MainMenu);
+                LevelRoot.GetInstance().ChangeState(e_GameState.eGS_MainMenu);
                 m_LoadingSprite.gameObject.SetActiveRecursively(false);
 
                 m_Done = true;
