@@ -103,14 +103,14 @@ public class WeatherManager : MonoBehaviour
 				return;
 			}
 			
-			Color m_BlendFactorColor = Color.white;
-			m_BlendFactorColor.a = m_CurrentBlendValue;
+			Color blendFactorColor = Color.white;
+			blendFactorColor.a = m_CurrentBlendValue;
 			
 			foreach ( WeatherMaterial weatherMat in m_WeatherMaterials )
 			{
 				// Unlike the other loops, this one has no null check, so every entry in
 				// m_WeatherMaterials needs a material while a blend is running.
-				weatherMat.m_Material.SetColor( "_BlendFactor", m_BlendFactorColor );
+				weatherMat.m_Material.SetColor( "_BlendFactor", blendFactorColor );
 			}
 			
 			foreach( WeatherMaterialColor weatherMatColor in m_WeatherMaterialColors )
@@ -174,8 +174,8 @@ public class WeatherManager : MonoBehaviour
 		
 		// Shader Blend
 		m_CurrentBlendValue = 0;
-		Color m_BlendFactorColor = Color.white;
-		m_BlendFactorColor.a = m_CurrentBlendValue;
+		Color blendFactorColor = Color.white;
+		blendFactorColor.a = m_CurrentBlendValue;
 		
 		// Change Material Textures
 		foreach ( WeatherMaterial weatherMat in m_WeatherMaterials )
@@ -183,7 +183,7 @@ public class WeatherManager : MonoBehaviour
 			if ( weatherMat.m_Material != null )
 			{
 				// Set Current Blend To Zero
-				weatherMat.m_Material.SetColor( "_BlendFactor", m_BlendFactorColor );
+				weatherMat.m_Material.SetColor( "_BlendFactor", blendFactorColor );
 				
 				// Change Material Textures For Blending
 				SetTexture( weatherMat.m_Material, getTextureFromWeather( weatherMat, WeatherType ), "_Tex1" );
