@@ -7,7 +7,7 @@ public class PlayerFuryFx : MonoBehaviour {
 	ParticleEmitter m_FX_FuryExplosion;
 	ParticleEmitter m_FX_FuryTrail;
 	int interval;
-	float m_ParticleTimer;
+	float m_ParticleInterval;
 	float m_deltaTime = 0;
 	
 	
@@ -46,7 +46,7 @@ public class PlayerFuryFx : MonoBehaviour {
 		
 		// Seconds per trail particle: 30 per second gives about 0.033 s. A rate of zero divides to
 		// infinity, so no trail is emitted.
-		m_ParticleTimer = 1.0f / m_Trail_ParticlePerSecond;
+		m_ParticleInterval = 1.0f / m_Trail_ParticlePerSecond;
 	}
 	
 	public ParticleEmitter getFxFuryExplosion(){
@@ -82,9 +82,9 @@ public class PlayerFuryFx : MonoBehaviour {
 			m_deltaTime += Time.deltaTime;
 			// Emits one particle per elapsed interval, catching up after long frames, and carries
 			// the remainder to the next call.
-			while (m_deltaTime > m_ParticleTimer)
+			while (m_deltaTime > m_ParticleInterval)
 			{
-				m_deltaTime -= m_ParticleTimer;
+				m_deltaTime -= m_ParticleInterval;
 				
 				// Aims opposite the player's motion, jittered by spreadness, with speed scaled to
 				// the player's. At zero speed the velocity is zero.
