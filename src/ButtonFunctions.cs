@@ -66,16 +66,16 @@ public class ButtonFunctions : MonoBehaviour
 	// Pauses gameplay, or resumes it from the pause.
 	public void PauseGame()
 	{
-		LevelRoot l = ButtonPointers.GetInstance().GetLevelRoot();
-		if (l.GetGameState() == e_GameState.eGS_Pause)
+		LevelRoot levelRoot = ButtonPointers.GetInstance().GetLevelRoot();
+		if (levelRoot.GetGameState() == e_GameState.eGS_Pause)
 		{
 			Time.timeScale = 1.0f;
-			l.ChangeState(e_GameState.eGS_Gameplay);
+			levelRoot.ChangeState(e_GameState.eGS_Gameplay);
 		}
 		else
 		{
 			Time.timeScale = 0.0f;
-			l.ChangeState(e_GameState.eGS_Pause);
+			levelRoot.ChangeState(e_GameState.eGS_Pause);
 		}
 	}
 
